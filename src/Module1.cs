@@ -111,17 +111,7 @@ internal partial class Module1
   [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   [SuppressUnmanagedCodeSecurity]
   [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe IScannerController* CreateScannerController();
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
   internal static extern unsafe IScannerController* GetScannerController();
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern void ShutdownNative();
 
   [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   [SuppressUnmanagedCodeSecurity]
@@ -664,16 +654,6 @@ internal partial class Module1
   [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   internal static extern unsafe void __ExceptionPtrCopy(void* target, void* source);
 
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe ScannerControllerError ConnectScanner(char* name);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe ScannerControllerError ConfigureScanner(char* path);
-
   [SuppressUnmanagedCodeSecurity]
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   internal static extern unsafe void* @new(ulong size);
@@ -682,16 +662,6 @@ internal partial class Module1
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern int _isnanf(float value);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void DestroyStateObserver(IScannerControllerStateObserver* observer);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe IScannerControllerStateObserver* ConstructStateObserver(IScannerControllerStateObserver* observer);
 
   [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -714,46 +684,6 @@ internal partial class Module1
   internal static extern void fpreset();
 
   [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe CScanDefinition* ConstructScanDefinition(CScanDefinition* definition);
-
-  [SuppressUnmanagedCodeSecurity]
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe void DestroyScanDefinition(CScanDefinition* definition);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe ScannerControllerError SetScanType(CScanDefinition* definition, ScanType type);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe ScannerControllerError SetCount(CScanDefinition* definition, uint count);
-
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe ScannerControllerError SetFirstValue(CScanDefinition* definition, double value);
-
-  [SuppressUnmanagedCodeSecurity]
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe ScannerControllerError SetSecondValue(CScanDefinition* definition, double value);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe ScannerControllerError SetThirdValue(CScanDefinition* definition, double value);
-
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  internal static extern unsafe ScannerControllerError SetFourthValue(CScanDefinition* definition, double value);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   [SuppressUnmanagedCodeSecurity]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   internal static extern unsafe ScannerControllerError SetFifthValue(CScanDefinition* definition, double value);
@@ -762,11 +692,6 @@ internal partial class Module1
   [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe ScannerControllerError SetSixthValue(CScanDefinition* definition, double value);
-
-  [SuppressUnmanagedCodeSecurity]
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe ScannerControllerError AddPickPoint(CScanDefinition* definition, CPickPoint* pickPoint);
 
   [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -788,6 +713,11 @@ internal partial class Module1
   [MethodImpl(MethodImplOptions.Unmanaged)]
   internal static extern int _isnan(double value);
 
+  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+  [SuppressUnmanagedCodeSecurity]
+  [MethodImpl(MethodImplOptions.Unmanaged)]
+  internal static extern unsafe ScannerControllerError SetThirdValue(CScanDefinition* definition, double value);
+
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe void DeleteArray(void* pointer, ulong size);
@@ -803,29 +733,9 @@ internal partial class Module1
   internal static extern void exit(int code);
 
   [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe CPickPoint* ConstructPickPoint(CPickPoint* pickPoint, PickPointType type, uint first, uint second);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   [MethodImpl(MethodImplOptions.Unmanaged)]
   [SuppressUnmanagedCodeSecurity]
   internal static extern unsafe CPickPoint* ConstructPickPoint(CPickPoint* pickPoint);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe void DestroyPickPoint(CPickPoint* pickPoint);
-
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  internal static extern unsafe ScannerControllerError GetPickPointPosition(CPickPoint* pickPoint, double* x, double* y, double* z);
-
-  [SuppressUnmanagedCodeSecurity]
-  [MethodImpl(MethodImplOptions.Unmanaged)]
-  [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  internal static extern unsafe void SetPickPointPosition(CPickPoint* pickPoint, double x, double y, double z);
 
   [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
   [SuppressUnmanagedCodeSecurity]
@@ -1156,85 +1066,7 @@ internal partial class Module1
 
   internal static float DefaultSpacing() => 0.2f;
 
-  internal static unsafe int ShowPickPointMessage(
-    DentalScannerPRIDENEX.pridenexPickPointsForSpiralScanDefinition* self,
-    string textToShowForPickPoint,
-    string iconToShowForPickPoint,
-    List<string> buttons)
-  {
-    // The icon string goes first, so the caller's buttons appear one position later in the list
-    // passed to the message box. The caller's list is not modified.
-    List<string> allButtons = new List<string>();
-    allButtons.Add(iconToShowForPickPoint);
-    allButtons.AddRange((IEnumerable<string>) buttons);
-    return DentalConfig.MultiMessageBoxMoveable.Show(textToShowForPickPoint, allButtons);
-  }
-
-  internal static DataTemplate CreateStylusTemplate()
-  {
-    // Two rows: an image of at most 215×215 and a centred caption beneath it. Items must expose
-    // Image and Text properties for the bindings.
-    string rowDefinition = "<RowDefinition/>";
-    string xaml = "<DataTemplate xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\" >\n"
-      + "<Grid Width=\"225\">"
-      + "<Grid.RowDefinitions>"
-      + rowDefinition
-      + rowDefinition
-      + "</Grid.RowDefinitions>"
-      + "<Image Source=\"{Binding Path=Image}\" Width=\"215\" Height=\"215\" Stretch=\"Uniform\"/>"
-      + "<TextBlock HorizontalAlignment=\"Center\" Grid.Row=\"1\" Text=\"{Binding Path=Text}\"/>"
-      + "</Grid>"
-      + "</DataTemplate>";
-    // The XAML is parsed at run time, so typos in the markup fail only when this method is called.
-    return (DataTemplate) XamlReader.Load(XmlReader.Create((TextReader) new StringReader(xaml)));
-  }
-
-  internal static ItemsPanelTemplate CreatePanelTemplate()
-  {
-    // The guiHelper prefix resolves to the DentalConfig assembly. If that assembly cannot be
-    // loaded, XamlReader.Load throws.
-    string xaml = "<ItemsPanelTemplate xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\" xmlns:guiHelper=\"clr-namespace:DentalGUIHelper;assembly=DentalConfig\">\n"
-      + "<guiHelper:FixColumnWrapPanel Columns=\"2\"/>"
-      + "</ItemsPanelTemplate>";
-    return (ItemsPanelTemplate) XamlReader.Load(XmlReader.Create((TextReader) new StringReader(xaml)));
-  }
-
   internal static unsafe void DestroySubsetList(DentalBase.PointCloud.Subset* self) => Module1.DestroyVertexListInterface((DentalBase.IVertexList*) self);
-
-  internal static SplineCurveDrawingInterface CreateSplineCurve(Viewer viewer, System.Drawing.Color mat)
-  {
-    // The curve is not closed, and its constructor is given degree 3. It is created hidden and not
-    // added to the viewer, so the caller must add it and make it visible.
-    SplineCurveDrawingInterface drawingInterface = new SplineCurveDrawingInterface(viewer, false, false, 3);
-    drawingInterface.ControlPointRadius = 0.4000000059604645;
-    drawingInterface.ControlPointRadiusNearMouse = 0.4000000059604645;
-    drawingInterface.ColorOfLine = mat;
-    // Errors are drawn in the same colour as the line, so they cannot be told apart by colour.
-    drawingInterface.ColorOfErrors = mat;
-    ((ViewerObject) drawingInterface).ColorAmbient = mat;
-    ((ViewerObject) drawingInterface).SetColorDiffuseAndSpecular(mat);
-    ((ViewerObject) drawingInterface).ColorShininess = 1.0;
-    ((ViewerObject) drawingInterface).IsAddedToViewer = false;
-    ((ViewerObject) drawingInterface).Visible = false;
-    return drawingInterface;
-  }
-
-  internal static SphereObject CreateRedSphere(Viewer viewer, double SphereRadius, Vec3 center)
-  {
-    // Unlike the curve, the sphere is added to the viewer and made visible right away. Its
-    // mouse-collider state is left at the enum's default value.
-    SphereObject sphereObject = new SphereObject(viewer, center, SphereRadius, false);
-    System.Drawing.Color ambientColor = System.Drawing.Color.Red;
-    ((ViewerObject) sphereObject).ColorAmbient = ambientColor;
-    System.Drawing.Color diffuseColor = System.Drawing.Color.Red;
-    ((ViewerObject) sphereObject).SetColorDiffuseAndSpecular(diffuseColor);
-    ((ViewerObject) sphereObject).ColorShininess = 1.0;
-    ((ViewerObject) sphereObject).Opacity = 1.0;
-    ((ViewerObject) sphereObject).IsMouseCollider = default(MouseColliderState);
-    ((ViewerObject) sphereObject).IsAddedToViewer = true;
-    ((ViewerObject) sphereObject).Visible = true;
-    return sphereObject;
-  }
 
   internal static unsafe void DestroyViewer(DentalBase.ev* self, [MarshalAs(UnmanagedType.U1)] bool freeAllMemoryNow) => Module1.ebe(self, freeAllMemoryNow);
 

@@ -46,6 +46,7 @@ namespace DentalScannerPRIDENEX
                 m_timerInterval = 50;
                 m_ScanIdentifier = 0;
                 m_PRIDENEXExecuteControl = new PRIDENEXExecuteControl();
+                m_PRIDENEXExecuteControl.m_Scanner = this;
                 m_TriangulationMode = TriangulationMode.ActiveTriangulation;
                 m_jobsToDo = null;
                 PointCloudRenderingSize = ScannerSettings.DentalScanner_PRIDENEX_PointCloudRenderingSize;
@@ -108,6 +109,15 @@ namespace DentalScannerPRIDENEX
 
         private TactilePinInfo m_currentScanningPinType;
 
+        #region Finalization
+
+        ~DentalScannerPRIDENEX()
+        {
+            Dispose(false);
+        }
+
+        #endregion
+
         #region IDisposable Member
 
         private void ReleaseResources()
@@ -119,6 +129,7 @@ namespace DentalScannerPRIDENEX
         {
             DLLSearchPathUtil.UnregisterDLLDirectory(ScannerDir);
             DestroyScannerInterfaceIfNecessary();
+            FreeScanDefinitions();
         }
 
         /// <summary>
@@ -170,6 +181,15 @@ namespace DentalScannerPRIDENEX
             public SingleScan(Viewer viewer) : base(viewer)
             {
             }
+
+            #region Finalization
+
+            ~SingleScan()
+            {
+                Dispose(false);
+            }
+
+            #endregion
 
             #region IDisposable Member
 
@@ -280,7 +300,7 @@ namespace DentalScannerPRIDENEX
             {
                 if (ScannerSettings.DentalScanner_ShowAPIDebugMessages)
                 {
-                    System.Windows.MessageBox.Show("DentalScannerPRIDENEX::InitializeScannerViewer ok");
+                    ShowDebugMessage();
                 }
                 m_Stylus ??= new ScanStylus(ViewerForScannerRendering, 0);
                 if (m_InputTimer == null)
@@ -291,13 +311,23 @@ namespace DentalScannerPRIDENEX
                     m_InputTimer = new System.Timers.Timer(m_timerInterval);
                     m_InputTimer.Elapsed += CatchOnInputTimerEvent;
                     m_InputTimer.SynchronizingObject = (ISynchronizeInvoke)viewer;
+                    viewer.GetContextMenuStripContent += ViewerGetContextMenuStripContent;
                 }
                 // The timer is restarted on every call and fires every m_timerInterval
                 // milliseconds, 50 by default.
                 m_InputTimer.AutoReset = true;
                 m_InputTimer.Start();
+                m_PRIDENEXExecuteControl.Init();
                 GC.KeepAlive(this);
             }
+        }
+
+        /// <summary>
+        /// WPF's message box, in a method of its own so that a host without WPF can attach a viewer.
+        /// </summary>
+        private static void ShowDebugMessage()
+        {
+            System.Windows.MessageBox.Show("DentalScannerPRIDENEX::InitializeScannerViewer ok");
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -551,7 +581,7 @@ namespace DentalScannerPRIDENEX
         {
             Vec3 position = new Vec3(x, y, z);
             double stylusRadius = m_Stylus.m_StylusRadius;
-            SphereObject result = PridenexGlobals.CreateSphere(ViewerForScannerRendering, stylusRadius, position);
+            SphereObject result = PridenexGlobals.CreateRedSphere(ViewerForScannerRendering, stylusRadius, position);
             GC.KeepAlive(this);
             return result;
         }
@@ -619,8 +649,18 @@ namespace DentalScannerPRIDENEX
             {
                 try
                 {
+                    CleanInitJobsList(true, true);
+                    FreeScanDefinitions();
+                    if (!AddScanJobs((DentalScanDescription)o))
+                    {
+                        throw new ScannerUserCancelException();
+                    }
+                    DoJobs();
                 }
-
+                catch (Exception e)
+                {
+                    ((DentalScanDescription)o).errorException = e;
+                }
                 finally
                 {
                     // The running marker is cleared even on failure. The finish handler is queued
