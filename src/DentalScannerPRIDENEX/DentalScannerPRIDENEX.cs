@@ -1111,69 +1111,81 @@ namespace DentalScannerPRIDENEX
                     }
                 }
             }
+            else if (!AskUserForWaxupStylusAndStrategyTogether(ref useStylus, ref itIsAWithBoundsScan))
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// The combined WPF dialog, in a method of its own so that the other waxup questions can be
+        /// asked where WPF is absent.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private bool AskUserForWaxupStylusAndStrategyTogether(ref int useStylus, ref bool itIsAWithBoundsScan)
+        {
+            List<ImageInfo> images = new List<ImageInfo>
+            {
+                new("pridenexStyliAOnly"),
+                new("pridenexStyliBOnly")
+            };
+            List<int> values = new List<int>
+            {
+                1,
+                2
+            };
+            MultiMessageBoxOptionsSettings<ImageInfo> multiMessageBoxOptionsSettings = new MultiMessageBoxOptionsSettings<ImageInfo>(
+                "",
+                PridenexGlobals.CreateStylusTemplate(),
+                images,
+                values)
+            {
+                UseAsDefaultValue = images[1],
+                ItemsPanelTemplate = PridenexGlobals.CreatePanelTemplate(),
+            };
+
+            string[] array = new[]
+            {
+                "pridenexIsAHealthyTeethWaxup",
+                "pridenexIsASegmentedWaxupWaxup",
+                "pridenexCancel"
+            };
+            MultiMessageBoxWithOptionsResult<ImageInfo> multiMessageBoxWithOptionsResult = MultiMessageBoxWithOptionsMoveable.Show(Translation["pridenexSelectStylusAndSamplingStrategy"], multiMessageBoxOptionsSettings, array);
+            if (multiMessageBoxWithOptionsResult.Result == 0)
+            {
+                itIsAWithBoundsScan = true;
+            }
             else
             {
-                List<ImageInfo> images = new List<ImageInfo>
+                if (multiMessageBoxWithOptionsResult.Result == 1)
                 {
-                    new("pridenexStyliAOnly"),
-                    new("pridenexStyliBOnly")
-                };
-                List<int> values = new List<int>
-                {
-                    1,
-                    2
-                };
-                MultiMessageBoxOptionsSettings<ImageInfo> multiMessageBoxOptionsSettings = new MultiMessageBoxOptionsSettings<ImageInfo>(
-                    "",
-                    PridenexGlobals.CreateStylusTemplate(),
-                    images,
-                    values)
-                {
-                    UseAsDefaultValue = images[1],
-                    ItemsPanelTemplate = PridenexGlobals.CreatePanelTemplate(),
-                };
-
-                string[] array = new[]
-                {
-                    "pridenexIsAHealthyTeethWaxup",
-                    "pridenexIsASegmentedWaxupWaxup",
-                    "pridenexCancel"
-                };
-                MultiMessageBoxWithOptionsResult<ImageInfo> multiMessageBoxWithOptionsResult = MultiMessageBoxWithOptionsMoveable.Show(Translation["pridenexSelectStylusAndSamplingStrategy"], multiMessageBoxOptionsSettings, array);
-                if (multiMessageBoxWithOptionsResult.Result == 0)
-                {
-                    itIsAWithBoundsScan = true;
+                    itIsAWithBoundsScan = false;
                 }
                 else
                 {
-                    if (multiMessageBoxWithOptionsResult.Result == 1)
+                    if (multiMessageBoxWithOptionsResult.Result == 2)
                     {
-                        itIsAWithBoundsScan = false;
-                    }
-                    else
-                    {
-                        if (multiMessageBoxWithOptionsResult.Result == 2)
-                        {
-                            GC.KeepAlive(this);
-                            return false;
-                        }
+                        GC.KeepAlive(this);
+                        return false;
                     }
                 }
+            }
 
-                // The choice is matched by its translated text: A gives 0 and B gives 1. The
-                // option values 1 and 2 are not the stylus numbers. If neither text matches,
-                // useStylus is left unchanged.
-                ImageInfo selectedOption = multiMessageBoxWithOptionsResult.SelectedOption;
-                if (selectedOption.Text == Translation["pridenexStyliAOnly"])
+            // The choice is matched by its translated text: A gives 0 and B gives 1. The
+            // option values 1 and 2 are not the stylus numbers. If neither text matches,
+            // useStylus is left unchanged.
+            ImageInfo selectedOption = multiMessageBoxWithOptionsResult.SelectedOption;
+            if (selectedOption.Text == Translation["pridenexStyliAOnly"])
+            {
+                useStylus = 0;
+            }
+            else
+            {
+                if (selectedOption.Text == Translation["pridenexStyliBOnly"])
                 {
-                    useStylus = 0;
-                }
-                else
-                {
-                    if (selectedOption.Text == Translation["pridenexStyliBOnly"])
-                    {
-                        useStylus = 1;
-                    }
+                    useStylus = 1;
                 }
             }
 

@@ -258,7 +258,7 @@ API int MeasurePickPoint(CPickPoint *p) {
     if (r) return r;
     double t[3] = { 0, 0, 0 }, from[3];
     unsigned n = p->count ? p->count : 1;
-    if (p->type == Boundary) { double a = 2 * PI * p->index / n; t[0] = 5 * cos(a); t[1] = 5 * sin(a); }
+    if (p->type == Boundary) { double a = PI / 4 + 2 * PI * p->index / n; t[0] = 5 * cos(a); t[1] = 5 * sin(a); }
     else if (p->type == CurvePoint) t[0] = n <= 1 ? 0 : -8 + 16.0 * p->index / (n - 1);
     t[2] = h(t[0], t[1]);
     memcpy(from, C.pos, sizeof from);
