@@ -95,6 +95,16 @@ namespace DentalScannerPRIDENEX.Tests
 
 		public static void OnUi(Action a) => s_ui.Invoke(a);
 
+		/// <summary>
+		/// What the message boxes print from here on.
+		/// </summary>
+		public static StringWriter CaptureConsole()
+		{
+			StringWriter output = new StringWriter();
+			Console.SetOut(TextWriter.Synchronized(output));
+			return output;
+		}
+
 		public static void Answer(params int[] answers)
 		{
 			foreach (int answer in answers)
