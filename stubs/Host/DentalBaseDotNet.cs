@@ -75,8 +75,6 @@ namespace DentalBaseDotNet
 	{
 		public ViewerObject ViewerObject;
 
-		public object obj;
-
 		public ObjectPartInfo(ViewerObject viewerObject)
 		{
 			ViewerObject = viewerObject;
@@ -252,10 +250,7 @@ namespace DentalBaseDotNet
 		public SplineCurveDrawingInterface(Viewer viewer, bool closed, bool editable, int degree)
 			: base(viewer)
 		{
-			Degree = degree;
 		}
-
-		public int Degree { get; }
 
 		public double ControlPointRadius { get; set; }
 

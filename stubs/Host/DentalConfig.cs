@@ -186,8 +186,6 @@ namespace DentalConfig.ScanManager.Model
 	public class TactilePinInfo
 	{
 		public string PinType { get; set; }
-
-		public override string ToString() => PinType;
 	}
 
 	public class TactilePinInfoDatabase
@@ -221,16 +219,10 @@ namespace DentalConfigControl
 		/// <summary>The templates are WPF ones in the host; kept as objects here.</summary>
 		public MultiMessageBoxOptionsSettings(string title, object itemTemplate, List<T> options, List<int> values)
 		{
-			Title = title;
 			Options = options;
-			Values = values;
 		}
 
-		public string Title { get; }
-
 		public List<T> Options { get; }
-
-		public List<int> Values { get; }
 
 		public T UseAsDefaultValue { get; set; }
 
