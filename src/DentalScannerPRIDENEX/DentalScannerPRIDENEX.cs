@@ -122,6 +122,7 @@ namespace DentalScannerPRIDENEX
 
         private void ReleaseResources()
         {
+            m_InputTimer?.Dispose();
             ReleaseUnmanagedResources();
         }
 
@@ -286,13 +287,15 @@ namespace DentalScannerPRIDENEX
         }
         
         /// <summary>
-        /// A null viewer tears down the scanner interface before the base forgets the viewer.
+        /// A null viewer tears down the scanner interface and stops the input timer before the base
+        /// forgets the viewer.
         /// </summary>
         public override void InitializeScannerViewer(Viewer viewer)
         {
             if (viewer == null)
             {
                 DestroyScannerInterfaceIfNecessary();
+                m_InputTimer?.Stop();
             }
 
             base.InitializeScannerViewer(viewer);
@@ -365,8 +368,8 @@ namespace DentalScannerPRIDENEX
 
         public void ZoomToScans()
         {
-            ViewerForScannerRendering.ZoomToBox(CurrentModelScanBox);
             ViewerForScannerRendering.ZoomToFullScene();
+            ViewerForScannerRendering.ZoomToBox(CurrentModelScanBox);
             GC.KeepAlive(this);
         }
 
@@ -1004,12 +1007,13 @@ namespace DentalScannerPRIDENEX
         /// <summary>
         /// Once the last job is unfinished, not yet marked for scanning, and already has its pick
         /// points, every unfinished job is marked for scanning. Without this step, jobs that have
-        /// pick points but no scan mark are never chosen by GetHighestPriorityJob.
+        /// pick points but no scan mark are never chosen by GetHighestPriorityJob. An empty queue
+        /// changes nothing.
         /// </summary>
         private void CheckIfNeedToScanNeedsActivation()
         {
             int index = m_jobsToDo.Count - 1;
-            if (!m_jobsToDo[index].JobDone() && !m_jobsToDo[index].NeedToScan && m_jobsToDo[index].PickPointsTaken())
+            if (index >= 0 && !m_jobsToDo[index].JobDone() && !m_jobsToDo[index].NeedToScan && m_jobsToDo[index].PickPointsTaken())
             {
                 for (int i = 0; i < m_jobsToDo.Count; i++)
                 {
@@ -1296,7 +1300,8 @@ namespace DentalScannerPRIDENEX
         /// </summary>
         private void ChangeDefaultPinType()
         {
-            List<TactilePinInfo> tactilePinInfos = LoadPinDatabase().PinInfos;
+            // LoadPinDatabase has already said that the operation will be aborted.
+            List<TactilePinInfo> tactilePinInfos = LoadPinDatabase()?.PinInfos ?? throw new ScannerUserCancelException();
             List<string> list = new List<string>();
             List<int> values = new List<int>();
             int num = 0;

@@ -20,8 +20,11 @@ namespace DentalScannerPRIDENEX.Tests
 			Assert.Equal(TestHost.Settings.DentalScanner_PRIDENEX_PointCloudRenderingSize, scanner.PointCloudRenderingSize);
 			Assert.Equal(ScannerType.SideScanner, scanner.ScannerType);
 			Assert.False(scanner.SupportOverviewScan);
+			host.Attach();
+			System.Timers.Timer inputTimer = TestHost.Field<System.Timers.Timer>(scanner, "m_InputTimer");
 			host.Dispose();
 			Assert.DoesNotContain(scanner.ScannerDir, DLLSearchPathUtil.RegisteredDirectories);
+			Assert.False(inputTimer.Enabled);
 		}
 
 		[Fact]
@@ -38,6 +41,7 @@ namespace DentalScannerPRIDENEX.Tests
 				Assert.Equal(ScannerState.NotConnected, host.Scanner.State);
 				Assert.False(host.Scanner.IsScanDecoratorObject(stylus));
 				Assert.Equal(CalibrationState.ScannerNotPresent, host.Scanner.CalibrationCheck());
+				Assert.False(TestHost.Field<System.Timers.Timer>(host.Scanner, "m_InputTimer").Enabled);
 			}
 		}
 	}

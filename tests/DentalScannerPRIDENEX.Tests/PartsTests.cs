@@ -50,6 +50,15 @@ namespace DentalScannerPRIDENEX.Tests
 				jobs.Add(Job());
 				TestHost.Call(scanner, "StopAskingForExtraJobs", jobs[1]);
 				Assert.Equal(new[] { first }, jobs.ToArray());
+
+				// The only job asks for an extra job and the user says no: the queue empties and the run ends.
+				ScanJob only = new ScanJob(false) { m_Scanner = scanner };
+				only.SetExtraJobQuery("another?", "icon.Picture");
+				jobs.Clear();
+				jobs.Add(only);
+				TestHost.Answer(1);
+				TestHost.Call(scanner, "DoJobs");
+				Assert.Empty(jobs);
 			}
 		}
 

@@ -164,8 +164,6 @@ namespace DentalScannerPRIDENEX.Tests
 			OnUi(() =>
 			{
 				Scanner.Dispose();
-				// The host's viewer would outlive the plug-in and its input timer.
-				Field<System.Timers.Timer>(Scanner, "m_InputTimer")?.Stop();
 				Viewer.Dispose();
 			});
 		}
