@@ -2182,8 +2182,11 @@ internal partial class Module1
 
   internal static unsafe solveren.threading.rz* MoveAssign(solveren.threading.rz* self, solveren.threading.rz* other)
   {
-    *(long*) self = *(long*) other;
+    // The slot owns its mutex: the one it held is deleted before it takes the other's.
+    long pointer = *(long*) other;
     *(long*) other = 0L;
+    Module1.ResetMutexPointer(self);
+    *(long*) self = pointer;
     return self;
   }
 
