@@ -30,7 +30,7 @@ internal static class PridenexGlobals
     // passed to the message box. The caller's list is not modified.
     List<string> allButtons = new List<string>();
     allButtons.Add(iconToShowForPickPoint);
-    allButtons.AddRange((IEnumerable<string>) buttons);
+    allButtons.AddRange(buttons);
     return DentalConfig.MultiMessageBoxMoveable.Show(textToShowForPickPoint, allButtons);
   }
 
@@ -50,7 +50,7 @@ internal static class PridenexGlobals
       + "</Grid>"
       + "</DataTemplate>";
     // The XAML is parsed at run time, so typos in the markup fail only when this method is called.
-    return (DataTemplate) XamlReader.Load(XmlReader.Create((TextReader) new StringReader(xaml)));
+    return (DataTemplate) XamlReader.Load(XmlReader.Create(new StringReader(xaml)));
   }
 
   internal static ItemsPanelTemplate CreatePanelTemplate()
@@ -60,41 +60,39 @@ internal static class PridenexGlobals
     string xaml = "<ItemsPanelTemplate xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\" xmlns:guiHelper=\"clr-namespace:DentalGUIHelper;assembly=DentalConfig\">\n"
       + "<guiHelper:FixColumnWrapPanel Columns=\"2\"/>"
       + "</ItemsPanelTemplate>";
-    return (ItemsPanelTemplate) XamlReader.Load(XmlReader.Create((TextReader) new StringReader(xaml)));
+    return (ItemsPanelTemplate) XamlReader.Load(XmlReader.Create(new StringReader(xaml)));
   }
 
-  internal static SplineCurveDrawingInterface CreateSplineCurve(Viewer viewer, System.Drawing.Color mat)
+  internal static SplineCurveDrawingInterface CreateSplineCurve(Viewer viewer, System.Drawing.Color color)
   {
     // The curve is not closed, and its constructor is given degree 3. It is created hidden and not
     // added to the viewer, so the caller must add it and make it visible.
     SplineCurveDrawingInterface drawingInterface = new SplineCurveDrawingInterface(viewer, false, false, 3);
-    drawingInterface.ControlPointRadius = 0.4000000059604645;
-    drawingInterface.ControlPointRadiusNearMouse = 0.4000000059604645;
-    drawingInterface.ColorOfLine = mat;
+    drawingInterface.ControlPointRadius = 0.4f;
+    drawingInterface.ControlPointRadiusNearMouse = 0.4f;
+    drawingInterface.ColorOfLine = color;
     // Errors are drawn in the same colour as the line, so they cannot be told apart by colour.
-    drawingInterface.ColorOfErrors = mat;
-    ((ViewerObject) drawingInterface).ColorAmbient = mat;
-    ((ViewerObject) drawingInterface).SetColorDiffuseAndSpecular(mat);
-    ((ViewerObject) drawingInterface).ColorShininess = 1.0;
-    ((ViewerObject) drawingInterface).IsAddedToViewer = false;
-    ((ViewerObject) drawingInterface).Visible = false;
+    drawingInterface.ColorOfErrors = color;
+    drawingInterface.ColorAmbient = color;
+    drawingInterface.SetColorDiffuseAndSpecular(color);
+    drawingInterface.ColorShininess = 1.0;
+    drawingInterface.IsAddedToViewer = false;
+    drawingInterface.Visible = false;
     return drawingInterface;
   }
 
-  internal static SphereObject CreateRedSphere(Viewer viewer, double SphereRadius, Vec3 center)
+  internal static SphereObject CreateRedSphere(Viewer viewer, double sphereRadius, Vec3 center)
   {
     // Unlike the curve, the sphere is added to the viewer and made visible right away. Its
     // mouse-collider state is left at the enum's default value.
-    SphereObject sphereObject = new SphereObject(viewer, center, SphereRadius, false);
-    System.Drawing.Color ambientColor = System.Drawing.Color.Red;
-    ((ViewerObject) sphereObject).ColorAmbient = ambientColor;
-    System.Drawing.Color diffuseColor = System.Drawing.Color.Red;
-    ((ViewerObject) sphereObject).SetColorDiffuseAndSpecular(diffuseColor);
-    ((ViewerObject) sphereObject).ColorShininess = 1.0;
-    ((ViewerObject) sphereObject).Opacity = 1.0;
-    ((ViewerObject) sphereObject).IsMouseCollider = default(MouseColliderState);
-    ((ViewerObject) sphereObject).IsAddedToViewer = true;
-    ((ViewerObject) sphereObject).Visible = true;
+    SphereObject sphereObject = new SphereObject(viewer, center, sphereRadius, false);
+    sphereObject.ColorAmbient = System.Drawing.Color.Red;
+    sphereObject.SetColorDiffuseAndSpecular(System.Drawing.Color.Red);
+    sphereObject.ColorShininess = 1.0;
+    sphereObject.Opacity = 1.0;
+    sphereObject.IsMouseCollider = default(MouseColliderState);
+    sphereObject.IsAddedToViewer = true;
+    sphereObject.Visible = true;
     return sphereObject;
   }
 
