@@ -32,7 +32,7 @@ namespace DentalScannerPRIDENEX
         {
             m_currentModelScanIndexDictionary = new Dictionary<int, int>();
             m_currentModelScans = new List<SingleScan>();
-            bool clearProperties = false;
+            bool constructed = false;
             try
             {
                 DLLSearchPathUtil.RegisterDLLDirectory(ScannerDir);
@@ -52,11 +52,11 @@ namespace DentalScannerPRIDENEX
                 PointCloudRenderingSize = ScannerSettings.DentalScanner_PRIDENEX_PointCloudRenderingSize;
                 m_defaultPinType = null;
                 m_currentScanningPinType = null;
-                clearProperties = true;
+                constructed = true;
             }
             finally
             {
-                if (!clearProperties)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -242,9 +242,7 @@ namespace DentalScannerPRIDENEX
         {
             if (m_State == ScannerState.Scanning || m_State == ScannerState.Waiting_initToStandbyPosition)
             {
-                ScanJob currentScanJob = m_currentScanJob;
-                if (currentScanJob != null)
-                    currentScanJob.StopJob();
+                m_currentScanJob?.StopJob();
             }
             GC.KeepAlive(this);
             return true;
@@ -495,15 +493,14 @@ namespace DentalScannerPRIDENEX
         {
             get
             {
-                ABox3 emptyBox = ABox3.EmptyBox;
+                ABox3 box = ABox3.EmptyBox;
                 foreach (SingleScan currentModelScan in m_currentModelScans)
                 {
-                    ABox3 boundingBox = currentModelScan.BoundingBox;
-                    emptyBox.ExtendBy(boundingBox);
+                    box.ExtendBy(currentModelScan.BoundingBox);
                 }
 
                 GC.KeepAlive(this);
-                return emptyBox;
+                return box;
             }
         }
 
@@ -515,10 +512,9 @@ namespace DentalScannerPRIDENEX
         {
             get
             {
-                var tpi = m_defaultPinType;
-                if (tpi != null)
+                if (m_defaultPinType != null)
                 {
-                    return tpi;
+                    return m_defaultPinType;
                 }
 
                 if (!LoadDefaultPinType())
@@ -543,9 +539,9 @@ namespace DentalScannerPRIDENEX
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsTurnedOver()
         {
-            byte result = (byte)(m_Stylus.m_Turnedover < 0 ? 1 : 0);
+            bool result = m_Stylus.m_Turnedover < 0;
             GC.KeepAlive(this);
-            return result != 0;
+            return result;
         }
 
         /// <summary>
@@ -582,20 +578,18 @@ namespace DentalScannerPRIDENEX
 
         public SphereObject AddSphereToViewer(double x, double y, double z)
         {
-            Vec3 position = new Vec3(x, y, z);
-            double stylusRadius = m_Stylus.m_StylusRadius;
-            SphereObject result = PridenexGlobals.CreateRedSphere(ViewerForScannerRendering, stylusRadius, position);
+            SphereObject result = PridenexGlobals.CreateRedSphere(ViewerForScannerRendering, m_Stylus.m_StylusRadius, new Vec3(x, y, z));
             GC.KeepAlive(this);
             return result;
         }
 
         public SplineCurveDrawingInterface AddSplinesToViewer(Color color)
         {
-            SplineCurveDrawingInterface file = PridenexGlobals.CreateSplineCurve(ViewerForScannerRendering, color);
-            file.IsAddedToViewer = true;
-            file.Visible = true;
+            SplineCurveDrawingInterface splineCurve = PridenexGlobals.CreateSplineCurve(ViewerForScannerRendering, color);
+            splineCurve.IsAddedToViewer = true;
+            splineCurve.Visible = true;
             GC.KeepAlive(this);
-            return file;
+            return splineCurve;
         }
 
         public class ImageInfo
@@ -606,11 +600,8 @@ namespace DentalScannerPRIDENEX
 
             public ImageInfo(string keyword)
             {
-                string text = Translation[keyword];
-                Text = text;
-                string text2 = keyword + ".Picture";
-                BitmapSource bitmapSource = ConfigBase.Icon[text2];
-                Image = bitmapSource;
+                Text = Translation[keyword];
+                Image = ConfigBase.Icon[keyword + ".Picture"];
                 GC.KeepAlive(this);
             }
         }
@@ -637,10 +628,7 @@ namespace DentalScannerPRIDENEX
                 message += Environment.NewLine;
             }
 
-            string parameter = Translation["ScannerErrorRestartMessage"];
-            string parameter2 = Environment.NewLine;
-            string parameter3 = " PRIDENEX-Error-Code: " + (int)error + parameter2;
-            message += parameter3 + parameter;
+            message += " PRIDENEX-Error-Code: " + (int)error + Environment.NewLine + Translation["ScannerErrorRestartMessage"];
             string result = Translation["pridenexError"] + message;
             GC.KeepAlive(this);
             return result;
@@ -648,13 +636,13 @@ namespace DentalScannerPRIDENEX
 
         private void DoScanAsync(object o)
         {
-            if (o is DentalScanDescription)
+            if (o is DentalScanDescription description)
             {
                 try
                 {
                     CleanInitJobsList(true, true);
                     FreeScanDefinitions();
-                    if (!AddScanJobs((DentalScanDescription)o))
+                    if (!AddScanJobs(description))
                     {
                         throw new ScannerUserCancelException();
                     }
@@ -662,7 +650,7 @@ namespace DentalScannerPRIDENEX
                 }
                 catch (Exception e)
                 {
-                    ((DentalScanDescription)o).errorException = e;
+                    description.errorException = e;
                 }
                 finally
                 {
@@ -711,7 +699,7 @@ namespace DentalScannerPRIDENEX
                 return;
             }
 
-            if (objPart.ViewerObject is not SingleScan SingleScanSelected)
+            if (objPart.ViewerObject is not SingleScan selectedScan)
             {
                 GC.KeepAlive(this);
             }
@@ -719,7 +707,7 @@ namespace DentalScannerPRIDENEX
             {
                 // The item name "DeleteScan" must match the name ContextMenu_OnMethod checks. The
                 // Tag carries the part back to the handler.
-                ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(Translation["DeleteScan"] + " " + SingleScanSelected.Name, null, ContextMenu_OnMethod, "DeleteScan")
+                ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(Translation["DeleteScan"] + " " + selectedScan.Name, null, ContextMenu_OnMethod, "DeleteScan")
                 {
                     Tag = objPart
                 };
@@ -736,11 +724,8 @@ namespace DentalScannerPRIDENEX
                 {
                     if (toolStripItem.Name == "DeleteScan")
                     {
-                        if (singleScan != null)
-                        {
-                            m_currentModelScans.Remove(singleScan);
-                            singleScan.Dispose();
-                        }
+                        m_currentModelScans.Remove(singleScan);
+                        singleScan.Dispose();
 
                         GC.KeepAlive(this);
                     }
@@ -839,12 +824,9 @@ namespace DentalScannerPRIDENEX
             {
                 for (int i = 0; i < m_jobsToDo.Count; i++)
                 {
-                    ScanJob scanJob = m_jobsToDo[i];
-                    scanJob?.Dispose();
+                    m_jobsToDo[i]?.Dispose();
                 }
 
-                if (m_jobsToDo is IDisposable disposable)
-                    disposable.Dispose();
                 m_jobsToDo = null;
             }
 
@@ -896,14 +878,14 @@ namespace DentalScannerPRIDENEX
         [return: MarshalAs(UnmanagedType.U1)]
         private bool CheckIfToShowScanNowOption(ScanJob scanJob)
         {
-            int num = m_jobsToDo.IndexOf(scanJob);
-            if (num == m_jobsToDo.Count - 1)
+            int index = m_jobsToDo.IndexOf(scanJob);
+            if (index == m_jobsToDo.Count - 1)
             {
                 GC.KeepAlive(this);
                 return false;
             }
 
-            if (num < m_jobsToDo.Count - 1 && scanJob.NeedToScan && !scanJob.PickPointsTaken() && m_jobsToDo[num + 1].PickPointsTaken())
+            if (index < m_jobsToDo.Count - 1 && scanJob.NeedToScan && !scanJob.PickPointsTaken() && m_jobsToDo[index + 1].PickPointsTaken())
             {
                 GC.KeepAlive(this);
                 return false;
@@ -923,14 +905,14 @@ namespace DentalScannerPRIDENEX
                 }
             }
 
-            bool flag = false;
-            if (num < m_jobsToDo.Count - 1 && !scanJob.NeedToScan && !scanJob.PickPointsTaken() && !m_jobsToDo[num + 1].PickPointsTaken())
+            bool showScanNow = false;
+            if (index < m_jobsToDo.Count - 1 && !scanJob.NeedToScan && !scanJob.PickPointsTaken() && !m_jobsToDo[index + 1].PickPointsTaken())
             {
-                flag = true;
+                showScanNow = true;
             }
 
             GC.KeepAlive(this);
-            return flag;
+            return showScanNow;
         }
 
         /// <summary>
@@ -940,10 +922,10 @@ namespace DentalScannerPRIDENEX
         /// </summary>
         private void SetToScanUpTo(ScanJob scanJob)
         {
-            int num = m_jobsToDo.IndexOf(scanJob);
+            int index = m_jobsToDo.IndexOf(scanJob);
 
                 int i = 0;
-                if (0 <= num)
+                if (0 <= index)
                 {
                     do
                     {
@@ -952,10 +934,10 @@ namespace DentalScannerPRIDENEX
                             m_jobsToDo[i].NeedToScan = true;
                         }
 
-                        i = i + 1;
+                        i++;
                     }
 
-                    while (i <= num);
+                    while (i <= index);
                 }
 
             GC.KeepAlive(this);
@@ -964,9 +946,8 @@ namespace DentalScannerPRIDENEX
         private void StopAskingForExtraJobs(ScanJob scanJob)
         {
             // Removes this job and every job after it, so the current job also leaves the queue.
-            int num = m_jobsToDo.IndexOf(scanJob);
-            int count = m_jobsToDo.Count - num;
-            m_jobsToDo.RemoveRange(num, count);
+            int index = m_jobsToDo.IndexOf(scanJob);
+            m_jobsToDo.RemoveRange(index, m_jobsToDo.Count - index);
             GC.KeepAlive(this);
         }
 
@@ -1085,28 +1066,28 @@ namespace DentalScannerPRIDENEX
 
                 if (ScannerSettings.DentalScanner_PRIDENEX_WaxupAskUserForWaxupSamplingStrategy)
                 {
-                    List<string> list = new List<string>
+                    List<string> buttons = new List<string>
                     {
                         "pridenexIsAHealthyTeethWaxup",
                         "pridenexIsASegmentedWaxupWaxup",
                         "pridenexCancel"
                     };
-                    int num = MultiMessageBoxMoveable.Show(Translation["pridenexSelectSamplingStrategy"], list);
+                    int answer = MultiMessageBoxMoveable.Show(Translation["pridenexSelectSamplingStrategy"], buttons);
                     // Button 0 means a bounded scan, 1 means an unbounded scan and 2 cancels. Any
                     // other result leaves itIsAWithBoundsScan unchanged.
-                    if (num == 0)
+                    if (answer == 0)
                     {
                         itIsAWithBoundsScan = true;
                     }
                     else
                     {
-                        if (num == 1)
+                        if (answer == 1)
                         {
                             itIsAWithBoundsScan = false;
                         }
                         else
                         {
-                            if (num == 2)
+                            if (answer == 2)
                             {
                                 GC.KeepAlive(this);
                                 return false;
@@ -1150,13 +1131,13 @@ namespace DentalScannerPRIDENEX
                 ItemsPanelTemplate = PridenexGlobals.CreatePanelTemplate(),
             };
 
-            string[] array = new[]
+            string[] buttons = new[]
             {
                 "pridenexIsAHealthyTeethWaxup",
                 "pridenexIsASegmentedWaxupWaxup",
                 "pridenexCancel"
             };
-            MultiMessageBoxWithOptionsResult<ImageInfo> multiMessageBoxWithOptionsResult = MultiMessageBoxWithOptionsMoveable.Show(Translation["pridenexSelectStylusAndSamplingStrategy"], multiMessageBoxOptionsSettings, array);
+            MultiMessageBoxWithOptionsResult<ImageInfo> multiMessageBoxWithOptionsResult = MultiMessageBoxWithOptionsMoveable.Show(Translation["pridenexSelectStylusAndSamplingStrategy"], multiMessageBoxOptionsSettings, buttons);
             if (multiMessageBoxWithOptionsResult.Result == 0)
             {
                 itIsAWithBoundsScan = true;
@@ -1219,12 +1200,12 @@ namespace DentalScannerPRIDENEX
                 ItemsPanelTemplate = PridenexGlobals.CreatePanelTemplate(),
             };
 
-            string[] array = new[]
+            string[] buttons = new[]
             {
                 "Ok",
                 "pridenexCancel"
             };
-            MultiMessageBoxWithOptionsResult<ImageInfo> multiMessageBoxWithOptionsResult = MultiMessageBoxWithOptionsMoveable.Show(Translation["pridenexSelectStylusForSampling"], multiMessageBoxOptionsSettings, array);
+            MultiMessageBoxWithOptionsResult<ImageInfo> multiMessageBoxWithOptionsResult = MultiMessageBoxWithOptionsMoveable.Show(Translation["pridenexSelectStylusForSampling"], multiMessageBoxOptionsSettings, buttons);
             // useStylus is written before the cancel check, so it may change even when this method
             // returns false.
             ImageInfo selectedOption = multiMessageBoxWithOptionsResult.SelectedOption;
@@ -1250,7 +1231,7 @@ namespace DentalScannerPRIDENEX
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        private bool AskUserForSubstructureScanType(ref int SubstructureScanType)
+        private bool AskUserForSubstructureScanType(ref int substructureScanType)
         {
             string[] extraButtons =
             {
@@ -1259,16 +1240,16 @@ namespace DentalScannerPRIDENEX
                 Translation["pridenexScanGingivaStructure"],
                 "pridenexCancel"
             };
-            int num = MultiMessageBoxMoveable.Show(Translation["pridenexSelectSubstructureScanType"], extraButtons);
+            int answer = MultiMessageBoxMoveable.Show(Translation["pridenexSelectSubstructureScanType"], extraButtons);
             // Button 3 cancels. Otherwise the button index itself becomes the type: 0 for bar, 1
             // for waxup, 2 for gingiva.
-            if (num == 3)
+            if (answer == 3)
             {
                 GC.KeepAlive(this);
                 return false;
             }
 
-            SubstructureScanType = num;
+            substructureScanType = answer;
             return true;
         }
 
@@ -1302,20 +1283,20 @@ namespace DentalScannerPRIDENEX
         {
             // LoadPinDatabase has already said that the operation will be aborted.
             List<TactilePinInfo> tactilePinInfos = LoadPinDatabase()?.PinInfos ?? throw new ScannerUserCancelException();
-            List<string> list = new List<string>();
+            List<string> pinTypes = new List<string>();
             List<int> values = new List<int>();
-            int num = 0;
+            int value = 0;
             foreach (TactilePinInfo tpi in tactilePinInfos)
             {
-                list.Add(tpi.PinType);
-                num++;
-                values.Add(num);
+                pinTypes.Add(tpi.PinType);
+                value++;
+                values.Add(value);
             }
 
-            MultiMessageBoxOptionsSettings<string> multiMessageBoxOptionsSettings = new MultiMessageBoxOptionsSettings<string>(Translation["pridenexPinTypesAvailable"], null, list, values);
-            if (list.Count > 0)
+            MultiMessageBoxOptionsSettings<string> multiMessageBoxOptionsSettings = new MultiMessageBoxOptionsSettings<string>(Translation["pridenexPinTypesAvailable"], null, pinTypes, values);
+            if (pinTypes.Count > 0)
             {
-                multiMessageBoxOptionsSettings.UseAsDefaultValue = list[0];
+                multiMessageBoxOptionsSettings.UseAsDefaultValue = pinTypes[0];
             }
 
             string[] extraButtons = { "Ok", "Cancel" };
@@ -1324,7 +1305,7 @@ namespace DentalScannerPRIDENEX
             // repeat, the first entry wins. Cancel leaves the current default unchanged.
             if (multiMessageBoxWithOptionsResult.Result == 0)
             {
-                int index = list.IndexOf(multiMessageBoxWithOptionsResult.SelectedOption);
+                int index = pinTypes.IndexOf(multiMessageBoxWithOptionsResult.SelectedOption);
                 TactilePinInfo tactilePinInfo = tactilePinInfos[index];
                 m_defaultPinType = tactilePinInfo;
                 AddLastSelectedPinTypeToUserSettings(tactilePinInfo.PinType);
@@ -1339,29 +1320,29 @@ namespace DentalScannerPRIDENEX
         /// </summary>
         private TactilePinInfoDatabase LoadPinDatabase()
         {
-            string machinesPath = ScannerDir;
-            if (!Directory.Exists(machinesPath))
+            string scannerDir = ScannerDir;
+            if (!Directory.Exists(scannerDir))
             {
-                throw new DentalScannerException(Translation["pridenexMissingConfigPath"] + machinesPath);
+                throw new DentalScannerException(Translation["pridenexMissingConfigPath"] + scannerDir);
             }
 
             string pinDatabaseFile = ScannerSettings.DentalScanner_PRIDENEX_PinDatabaseFile;
-            string text = machinesPath + "\\config\\" + pinDatabaseFile;
-            if (!File.Exists(text))
+            string pinDatabasePath = scannerDir + "\\config\\" + pinDatabaseFile;
+            if (!File.Exists(pinDatabasePath))
             {
                 string[] extraButtons =
                 {
                     "Ok"
                 };
                 MultiMessageBoxMoveable.Show(
-                    Translation["pridenexNoValidPinDatabaseFileExists"] + text + "\n" +
+                    Translation["pridenexNoValidPinDatabaseFileExists"] + pinDatabasePath + "\n" +
                     Translation["pridenexMkaeSureAValidDatabaseExists"] + "\n" + Translation["pridenexOperationWillBeAborted"],
                     extraButtons);
                 GC.KeepAlive(this);
                 return null;
             }
 
-            OpResult<TactilePinInfoDatabase> opResult = TactilePinInfoDatabase.LoadFromFile(text);
+            OpResult<TactilePinInfoDatabase> opResult = TactilePinInfoDatabase.LoadFromFile(pinDatabasePath);
             if (!opResult.Success)
             {
                 string[] extraButtons =
@@ -1389,21 +1370,21 @@ namespace DentalScannerPRIDENEX
         {
             if (m_defaultPinType == null)
             {
-                string text = ScannerSettings.DentalScanner_PRIDENEX_DefaultPinType;
+                string pinType = ScannerSettings.DentalScanner_PRIDENEX_DefaultPinType;
                 if (File.Exists(ConfigBase.ApplicationSettings.UserSettingsFileFullName))
                 {
                     if (Setting.QueryUserConfigFile(ConfigBase.ApplicationSettings.UserSettingsFileFullName, "ApplicationSettingsProviderCAD", "PRIDENEXLastSelectedPinTypeId", typeof(string), out _) is { } value)
                     {
-                        text = value.ToString();
+                        pinType = value.ToString();
                     }
                     else
                     {
-                        AddLastSelectedPinTypeToUserSettings(text);
+                        AddLastSelectedPinTypeToUserSettings(pinType);
                     }
                 }
                 else
                 {
-                    AddLastSelectedPinTypeToUserSettings(text);
+                    AddLastSelectedPinTypeToUserSettings(pinType);
                 }
 
                 // A false result here is turned by DefaultPinType into ScannerUserCancelException,
@@ -1430,7 +1411,7 @@ namespace DentalScannerPRIDENEX
                 // that name is used.
                 foreach (TactilePinInfo current in tactilePinInfoDatabase.PinInfos)
                 {
-                    if (current.PinType == text)
+                    if (current.PinType == pinType)
                     {
                         pinToSet = current;
                         break;
@@ -1443,7 +1424,7 @@ namespace DentalScannerPRIDENEX
                     {
                         "Ok"
                     };
-                    MultiMessageBoxMoveable.Show(Translation.StringFormat("pridenexDefaultPinTypeNotFoundInDatabase", text) + "\n" + Translation["pridenexOperationWillBeAborted"], extraButtons);
+                    MultiMessageBoxMoveable.Show(Translation.StringFormat("pridenexDefaultPinTypeNotFoundInDatabase", pinType) + "\n" + Translation["pridenexOperationWillBeAborted"], extraButtons);
                     GC.KeepAlive(this);
                     return false;
                 }                
