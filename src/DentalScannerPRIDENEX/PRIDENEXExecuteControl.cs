@@ -11,15 +11,15 @@ namespace DentalScannerPRIDENEX
 		/// </summary>
 		public PRIDENEXExecuteControl()
 		{
-			bool flag = false;
+			bool handleCreated = false;
 			try
 			{
 				CreateHandle();
-				flag = true;
+				handleCreated = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!handleCreated)
 				{
 					Dispose(true);
 				}

@@ -23,7 +23,7 @@ namespace DentalScannerPRIDENEX
 
 		private List<int> m_teethNumber;
 
-		private List<Vec3> m_jobPickPonts;
+		private List<Vec3> m_jobPickPoints;
 
 		private List<string> m_textToShowForPickPoints;
 
@@ -55,7 +55,7 @@ namespace DentalScannerPRIDENEX
 			m_needsNormalsAfterScan = needsNormalsAfterScan;
 			m_pScanDefinition = null;
 			m_teethNumber = new List<int>();
-			m_jobPickPonts = new List<Vec3>();
+			m_jobPickPoints = new List<Vec3>();
 			m_textToShowForPickPoints = new List<string>();
 			m_iconToShowForPickPoints = new List<string>();
 			m_jobViewerObjects = new List<ViewerObject>();
@@ -72,13 +72,12 @@ namespace DentalScannerPRIDENEX
 		/// </summary>
 		private void ReleaseViewerObjects()
 		{
-			List<ViewerObject> jobViewerObjects = m_jobViewerObjects;
-			if (jobViewerObjects != null)
+			if (m_jobViewerObjects != null)
 			{
-				foreach (ViewerObject item in jobViewerObjects)
+				foreach (ViewerObject item in m_jobViewerObjects)
 				{
 					item.Viewer.RemoveObject(item, bDelete: true);
-					((IDisposable)item)?.Dispose();
+					item.Dispose();
 				}
 			}
 			this.fcl();
@@ -135,11 +134,11 @@ namespace DentalScannerPRIDENEX
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool AskIfAnExtraJobRequired()
 		{
-			List<string> list = new List<string>();
-			list.Add(m_extraJobIcon);
-			list.Add(ConfigBase.Translation["pridenexYes"]);
-			list.Add(ConfigBase.Translation["pridenexNo"]);
-			if (MultiMessageBoxMoveable.Show(m_extraJobText, list) == 0)
+			List<string> buttons = new List<string>();
+			buttons.Add(m_extraJobIcon);
+			buttons.Add(ConfigBase.Translation["pridenexYes"]);
+			buttons.Add(ConfigBase.Translation["pridenexNo"]);
+			if (MultiMessageBoxMoveable.Show(m_extraJobText, buttons) == 0)
 			{
 				GC.KeepAlive(this);
 				return true;
