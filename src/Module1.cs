@@ -1027,7 +1027,7 @@ internal partial class Module1
     return self;
   }
 
-  internal static unsafe ulong HashKey(DentalBase.lv* self, DentalBase.String* data) => Module1.dnl(data);
+  internal static unsafe ulong HashKey(DentalBase.lv* self, DentalBase.String* data) => Module1.HashString(data);
 
   internal static unsafe DentalBase.bl* AsVector(DentalBase.CVertex* self) => (DentalBase.bl*) self;
 
@@ -1778,12 +1778,12 @@ internal partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool KeysEqual(google.xo* c, DentalBase.String* a, DentalBase.String* b) => Module1.StringsEqual(a, b);
 
-  internal static unsafe ulong HashKey(google.xo* self, DentalBase.String* v) => Module1.dnl(v);
+  internal static unsafe ulong HashKey(google.xo* self, DentalBase.String* v) => Module1.HashString(v);
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool KeysEqual(google.xo.KeyInfo* c, DentalBase.String* a, DentalBase.String* b) => Module1.StringsEqual(a, b);
 
-  internal static unsafe ulong HashKey(google.sparsehash_internal.ahk* self, DentalBase.String* v) => Module1.dnl(v);
+  internal static unsafe ulong HashKey(google.sparsehash_internal.ahk* self, DentalBase.String* v) => Module1.HashString(v);
 
   internal static ulong MixHash(ulong hash) => hash;
 
@@ -1982,7 +1982,7 @@ internal partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool KeysEqual(google.agq* c, DentalBase.String* a, DentalBase.String* b) => Module1.StringsEqual(a, b);
 
-  internal static unsafe ulong HashKey(google.agq* self, DentalBase.String* v) => Module1.dnl(v);
+  internal static unsafe ulong HashKey(google.agq* self, DentalBase.String* v) => Module1.HashString(v);
 
   [SpecialName]
   internal static unsafe google.agy* Assign(google.agy* self, google.agy* other) => self;
@@ -2496,15 +2496,15 @@ internal partial class Module1
   [SecurityCritical]
   internal static unsafe void SetLockObject(object value)
   {
-    // The raw handle field is cleared before the new lock object is handed to exn.
+    // The raw handle field is cleared before the new lock object is handed to StoreLockObject.
     Module1.lockHandle = (void*) 0L;
-    Module1.exn(value);
+    Module1.StoreLockObject(value);
   }
 
   [SecurityCritical]
   [DebuggerStepThrough]
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static bool IsLockInitialized() => Module1.exp() != null;
+  internal static bool IsLockInitialized() => Module1.GetLockObject() != null;
 
   [SecurityCritical]
   [DebuggerStepThrough]
@@ -2525,21 +2525,21 @@ internal partial class Module1
   [SecurityCritical]
   internal static void RemoveLockReference()
   {
-    // When the count reaches zero, exq runs. Calls must stay paired, or the lock is released while
-    // still in use.
+    // When the count reaches zero, FreeLockObject runs. Calls must stay paired, or the lock is
+    // released while still in use.
     Module1.lockReferenceCount = Module1.lockReferenceCount + -1;
     if (Module1.lockReferenceCount != 0)
       return;
-    Module1.exq();
+    Module1.FreeLockObject();
   }
 
   [SecurityCritical]
   [DebuggerStepThrough]
-  internal static void EnterLock() => Monitor.Enter(Module1.exp());
+  internal static void EnterLock() => Monitor.Enter(Module1.GetLockObject());
 
   [SecurityCritical]
   [DebuggerStepThrough]
-  internal static void ExitLock() => Monitor.Exit(Module1.exp());
+  internal static void ExitLock() => Monitor.Exit(Module1.GetLockObject());
 
   [SecurityCritical]
   [DebuggerStepThrough]
