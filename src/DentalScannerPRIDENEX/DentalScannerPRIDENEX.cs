@@ -1038,14 +1038,14 @@ namespace DentalScannerPRIDENEX
                 sc.IsAddedToViewer = false;
                 m_currentModelScans.Remove(sc);
                 m_currentModelScanIndexDictionary.Remove(PridenexGlobals.CurrentScanIndex);
-                sc?.Dispose();
+                sc.Dispose();
             }
             // The job is cleaned before cloning, so the clone starts from the cleaned state. The
             // old job is disposed only after the clone has taken its place.
             malfunctionedJob.CleanJob();
             ScanJob newJob = malfunctionedJob.CloneJob();
             ReplaceJobInJobsList(malfunctionedJob, newJob);
-            malfunctionedJob?.Dispose();
+            malfunctionedJob.Dispose();
             GC.KeepAlive(this);
         }
 
@@ -1265,12 +1265,12 @@ namespace DentalScannerPRIDENEX
                 sc.IsAddedToViewer = false;
                 m_currentModelScans.Remove(sc);
                 m_currentModelScanIndexDictionary.Remove(PridenexGlobals.CurrentScanIndex);
-                sc?.Dispose();
+                sc.Dispose();
             }
             jobToChangePinType.CleanJob();
             ScanJob newJob = jobToChangePinType.CloneJob();
             ReplaceJobInJobsList(jobToChangePinType, newJob);
-            jobToChangePinType?.Dispose();
+            jobToChangePinType.Dispose();
             GC.KeepAlive(this);
             return true;
         }
