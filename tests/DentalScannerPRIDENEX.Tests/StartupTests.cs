@@ -80,7 +80,7 @@ namespace DentalScannerPRIDENEX.Tests
 				host.Scanner.DentalScannerStateChanged += (s, e) => onControlThread = !control.InvokeRequired;
 				control.Init();
 				TestHost.WaitUntil(() => host.Scanner.State == ScannerState.Waiting_initToStandbyPosition);
-				Assert.True(onControlThread);
+				TestHost.WaitUntil(() => onControlThread);
 				control.Next();
 				TestHost.WaitUntil(() => host.Scanner.State == ScannerState.Ready);
 

@@ -128,7 +128,7 @@ namespace DentalScannerPRIDENEX.Tests
 		public void AttachAndWaitUntilReady()
 		{
 			Attach();
-			WaitUntil(() => Scanner.State == ScannerState.Ready);
+			WaitUntil(() => { lock (States) { return States.Contains(ScannerState.Ready); } });
 		}
 
 		/// <summary>
